@@ -62,8 +62,8 @@ namespace RiverPortray
         [DllImport(FACIES_LIB, EntryPoint = "CreateLines", CallingConvention = CallingConvention.Cdecl)]
         public static extern void CreateLines();
         /// <summary>
-        /// Both getters return a native pointer; the shown code gives no ownership rule, only
-        /// DeletePointerArray as a release call.
+        /// Both getters return a native pointer; no ownership rule is stated, only DeletePointerArray
+        /// as a release call.
         /// </summary>
         [DllImport(FACIES_LIB, EntryPoint = "GetContourData", CallingConvention = CallingConvention.Cdecl)]
         public static extern IntPtr GetContourData();
